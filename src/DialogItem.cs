@@ -1,0 +1,6 @@
+[System.Serializable]
+public class DialogItem
+{
+    public string key;
+    public string value;
+}
