@@ -100,7 +100,7 @@ public class Player : ICharacter {
     }
     public override int HPMAX
     {
-        get { return attr.HPMax + attr.HPMax; }
+        get { return attr.HPMax + bufferAttr.HPMax; }
     }
     public override Vector3 Pos
     {
@@ -323,10 +323,10 @@ public class Player : ICharacter {
 
 
         //检测暴击
-        if (attr.Crit > 0)
+        if (Crit > 0)
         {
             int ran = UnityEngine.Random.Range(0, 99);
-            if (ran < attr.Crit)
+            if (ran < Crit)
             {
                 value += ATK;
             }
@@ -374,12 +374,12 @@ public class Player : ICharacter {
                 {
                     if (skillName == "LikeStone")
                     {
-                        LikeStone = true;
+                        this.LikeStone = true;
                         return;
                     }
                 }
             }
-            LikeStone = false;
+            this.LikeStone = false;
         }
     }
 

@@ -1,0 +1,6 @@
+public enum EnemyType
+{
+    Normal,
+    Elite,
+    Boss,
+}

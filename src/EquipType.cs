@@ -1,0 +1,5 @@
+public enum EquipType
+{
+    Weapon,
+    Armor,
+}

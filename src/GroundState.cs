@@ -1,0 +1,6 @@
+public enum GroundState
+{
+    //已打开
+    Normal,
+    Closed,
+}

@@ -1,0 +1,5 @@
+public enum KnapsackItemType
+{
+    Consumable,
+    Equip,
+}
