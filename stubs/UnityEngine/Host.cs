@@ -44,7 +44,7 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object
         {
             string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json");
-            return new TextAsset { name = path, text = File.ReadAllText(file) } as T;
+            return new TextAsset { text = File.ReadAllText(file) } as T;
         }
     }
 
