@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Program
 {
@@ -20,16 +21,18 @@ public static class Program
     public static GameFacade StartGame()
     {
         scene.Clear();
-        if (DataController.PassiveList == null)
-        {
-            DataController data = new GameObject("DataController").AddComponent<DataController>();
-            data.sprites = Placeholders(ReadMessage.ReadJson<PlayerAttr>("Data/PlayerDataInfo").Select(row => row.Name));
-            data.enemySprites = Placeholders(ReadMessage.ReadJson<EnemyAttr>("Data/EnemyDataInfo").Select(row => row.Name));
-            data.ItemSprites = Placeholders(ReadMessage.ReadJson<KnapsackItem>("Data/KnapsackItemInfo").Select(row => row.Name));
-            data.trapSprites = data.skillSprites = new Sprite[0];
-            scene.Add(data.gameObject);
-        }
+        DataController data = new GameObject("DataController").AddComponent<DataController>();
+        data.sprites = Placeholders(ReadMessage.ReadJson<PlayerAttr>("Data/PlayerDataInfo").Select(row => row.Name));
+        data.enemySprites = Placeholders(ReadMessage.ReadJson<EnemyAttr>("Data/EnemyDataInfo").Select(row => row.Name));
+        data.ItemSprites = Placeholders(ReadMessage.ReadJson<KnapsackItem>("Data/KnapsackItemInfo").Select(row => row.Name));
+        data.trapSprites = data.skillSprites = new Sprite[0];
+        scene.Add(data.gameObject);
         GameFacade facade = new GameObject("GameFacade").AddComponent<GameFacade>();
+        facade.canvas = new GameObject("Canvas").AddComponent<Canvas>().transform;
+        facade.attrText = new GameObject("属性").AddComponent<Text>();
+        facade.attrText.transform.SetParent(facade.canvas, false);
+        facade.faceImage = new GameObject("表情").AddComponent<Image>();
+        facade.faceImage.transform.SetParent(facade.canvas, false);
         rotate = new GameObject("Loading").AddComponent<RotateSelf>();
         rotate.speed = 90;
         scene.Add(facade.gameObject);

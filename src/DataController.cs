@@ -52,6 +52,7 @@ public class DataController : MonoBehaviour
 
 	public void InitDict()
 	{
+        spriteDict.Clear();
         foreach (var item in sprites)
         {
             spriteDict.Add(item.name, item);
@@ -84,7 +85,7 @@ public class DataController : MonoBehaviour
 		if (PlayerPrefs.HasKey(SavePassivePath))
 		{
 			var passiveData = SaveHalper.LoadObj<DataArray<int>>(SavePassivePath);
-			for (int i = 0; i < passiveList.Length; i++)
+			for (int i = 0; i < passiveList.Length && i < passiveData.ListInfo.Length; i++)
 			{
 				passiveList[i].Level = passiveData.ListInfo[i];
 			}

@@ -16,8 +16,9 @@ public class GameFacade : MonoBehaviour
     public Player player;
     public Vector3 playerPoint;
     public Transform buffGird;
-    public Text attrText = new Text { name = "属性" };
-    public Image faceImage = new Image { name = "表情" };
+    public Transform canvas;
+    public Text attrText;
+    public Image faceImage;
     public GroundItem[,] grounds;
     //背包里的物品
     public List<KnapsackItem> knapsack = new List<KnapsackItem>();

@@ -222,6 +222,7 @@ public class Player : ICharacter {
                     if (knapItem.attackType == AttackType.Magic)
                     {
                         attackType = AttackType.Magic;
+                        skillController.EquipSkill(item.Skills,false);
                         return;
                     }
                 }
@@ -667,9 +668,9 @@ public class Player : ICharacter {
         attr.HP = Mathf.CeilToInt(HP * value);
         bufferAttr.HPMax += num;
 
-        if (attr.HP > attr.HPMax)
+        if (attr.HP > HPMAX)
         {
-            attr.HP = attr.HPMax;
+            attr.HP = HPMAX;
         }
     }
     public override void MinusMaxHP(int num)
@@ -695,9 +696,9 @@ public class Player : ICharacter {
         }
         if (num == 0) return;
         attr.HP += num;
-        if (attr.HP > attr.HPMax)
+        if (attr.HP > HPMAX)
         {
-            attr.HP = attr.HPMax;
+            attr.HP = HPMAX;
         }
         ShowMessage("+" + num);
 
@@ -711,9 +712,9 @@ public class Player : ICharacter {
             BeforeRecoveryHP(ref num, this);
         }
         attr.HP += num;
-        if (attr.HP > attr.HPMax)
+        if (attr.HP > HPMAX)
         {
-            attr.HP = attr.HPMax;
+            attr.HP = HPMAX;
         }
         facade.ShowPlayerAttr();
     }

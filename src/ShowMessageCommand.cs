@@ -19,6 +19,10 @@ public class ShowMessageCommand : ICommand
 
     public void Play()
     {
-        new Text { name = isPlayer ? "主角飘字" : "敌人飘字", color = color }.text = msg;
+        Text text = new GameObject(isPlayer ? "主角飘字" : "敌人飘字").AddComponent<Text>();
+        text.transform.SetParent(GameFacade.Instance.canvas, false);
+        text.color = color;
+        text.text = msg;
+        Object.Destroy(text.gameObject, 1f);
     }
 }

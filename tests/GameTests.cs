@@ -61,13 +61,13 @@ public class GameTests
         try
         {
             Run("passive 0 1", "passive 1 2", "passive 5 1", "save");
-            DataController data = new GameObject("DataController").AddComponent<DataController>();
-            data.sprites = data.enemySprites = data.trapSprites = data.ItemSprites = data.skillSprites = new Sprite[0];
-            data.InitDict();
             Player newCat = Program.StartGame().player;
             Assert.Equal(22, newCat.HPMAX);
             Assert.Equal(15, newCat.Dodge);
             Assert.Equal(2, newCat.Armor);
+            //存档来自被动较少的数据
+            PlayerPrefs.SetString("PassiveLevelJson", "{\"ListInfo\":[1]}");
+            Assert.Equal(22, Program.StartGame().player.HPMAX);
         }
         finally
         {
@@ -158,6 +158,10 @@ public class GameTests
         Assert.Equal(20, cat.Crit);
         cat.PlusMaxHP(10);
         Assert.Equal(30, cat.HPMAX);
+        Assert.Equal(30, cat.HP);
+        cat.MinusHP(5);
+        cat.RecoveryHP(5);
+        Assert.Equal(30, cat.HP);
         GroundItem ground = EnemyTile();
         Click(ground);
         IEnemy enemy = EnemyOn(ground);
@@ -167,6 +171,14 @@ public class GameTests
         Assert.Equal(AttackType.Normal, cat.attackType);
         Assert.False(cat.LikeStone);
         Assert.Equal(2, cat.ATK);
+        //脱下一件魔法装备，另一件还穿着
+        KnapsackItem stoneStaff = DataController.GetItemByID(201);
+        stoneStaff.Skills = new[] { "LikeStone" };
+        cat.Dress(stoneStaff);
+        Run("dress 201");
+        cat.Undress(stoneStaff);
+        Assert.Equal(AttackType.Magic, cat.attackType);
+        Assert.False(cat.LikeStone);
     }
 
     [Fact]

@@ -13,6 +13,11 @@ namespace UnityEngine
         {
             return obj != null;
         }
+
+        //画面只是打印出的行，没有要移除的
+        public static void Destroy(Object obj, float t)
+        {
+        }
     }
 
     public class Component : Object
@@ -28,6 +33,11 @@ namespace UnityEngine
         {
             return gameObject.GetComponent<T>();
         }
+    }
+
+    //界面的根：它下面的界面元素才画出来
+    public class Canvas : Component
+    {
     }
 
     public class MonoBehaviour : Component
@@ -47,7 +57,7 @@ namespace UnityEngine
         {
             this.name = name;
             activeSelf = true;
-            transform = new Transform();
+            transform = new Transform { gameObject = this };
         }
 
         public bool activeSelf { get; private set; }
@@ -62,6 +72,7 @@ namespace UnityEngine
         {
             T component = new T();
             component.gameObject = this;
+            component.name = name;
             components.Add(component);
             return component;
         }
@@ -90,6 +101,13 @@ namespace UnityEngine
     {
         public Vector3 position;
         public Vector3 eulerAngles;
+        public GameObject gameObject { get; internal set; }
+        public Transform parent { get; private set; }
+
+        public void SetParent(Transform parent, bool worldPositionStays)
+        {
+            this.parent = parent;
+        }
 
         public void Rotate(float x, float y, float z)
         {

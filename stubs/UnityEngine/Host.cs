@@ -98,23 +98,36 @@ namespace UnityEngine
 
 namespace UnityEngine.UI
 {
-    public class Text : Object
+    //只有画布下的游戏对象上的界面元素才画出来
+    public class Graphic : MonoBehaviour
+    {
+        public Color color;
+
+        protected void Draw(string content)
+        {
+            for (Transform parent = gameObject ? transform : null; parent != null; parent = parent.parent)
+            {
+                if (parent.gameObject.GetComponent<Canvas>()) Debug.Log(name + "：" + content);
+            }
+        }
+    }
+
+    public class Text : Graphic
     {
         string value;
-        public Color color;
 
         public string text
         {
             get { return value; }
             set
             {
-                if (value != this.value) Debug.Log(name + "：" + value);
+                if (value != this.value) Draw(value);
                 this.value = value;
             }
         }
     }
 
-    public class Image : Object
+    public class Image : Graphic
     {
         Sprite value;
 
@@ -123,7 +136,7 @@ namespace UnityEngine.UI
             get { return value; }
             set
             {
-                if (value != this.value) Debug.Log(name + "：" + (value ? value.name : ""));
+                if (value != this.value) Draw(value ? value.name : "");
                 this.value = value;
             }
         }
