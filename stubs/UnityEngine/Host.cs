@@ -98,17 +98,14 @@ namespace UnityEngine
 
 namespace UnityEngine.UI
 {
-    //只有画布下的游戏对象上的界面元素才画出来
+    //只有直接放在画布下的游戏对象上的界面元素才画出来
     public class Graphic : MonoBehaviour
     {
         public Color color;
 
         protected void Draw(string content)
         {
-            for (Transform parent = gameObject ? transform : null; parent != null; parent = parent.parent)
-            {
-                if (parent.gameObject.GetComponent<Canvas>()) Debug.Log(name + "：" + content);
-            }
+            if (gameObject && transform.parent != null && transform.parent.gameObject.GetComponent<Canvas>()) Debug.Log(name + "：" + content);
         }
     }
 
