@@ -152,10 +152,10 @@ public class ItemSkillController
 
     public void WindBlade()
     {
-        GameFacade.Instance.StartSelectTarget(WindBladePlayer);
+        GameFacade.Instance.StartSelectTarget(WindBladePlay);
     }
 
-    public void WindBladePlayer(GroundItem item)
+    public void WindBladePlay(GroundItem item)
     {
         if (item.State != GroundState.Normal || item.Emtpy == true) return;
         if (item.Vessel.gameObject.activeSelf && item.Vessel.GetComponent<EnemyGrid>())
@@ -179,10 +179,10 @@ public class ItemSkillController
 
     public void Sleep()
     {
-        GameFacade.Instance.StartSelectTarget(SleepPlayer);
+        GameFacade.Instance.StartSelectTarget(SleepPlay);
     }
 
-    void SleepPlayer(GroundItem item)
+    void SleepPlay(GroundItem item)
     {
         if (item.State != GroundState.Normal || item.Emtpy == true) return;
         if (item.Vessel.gameObject.activeSelf && item.Vessel.GetComponent<EnemyGrid>())
