@@ -143,19 +143,19 @@ public class DataController : MonoBehaviour
 
 	public static EnemyAttr GetEnemyAttrByID(int ID)
     {
-        return DictionaryExtension.GetValue<int, EnemyAttr>(EnemyDict, ID).Clone();
+        return EnemyDict.GetValue(ID).Clone();
     }
 
 	public static EnemyAttr GetRandomEnemy(StageName stageName, int floor)
 	{
 		string[] strs = stageDict[floor].enemyList.Split(new char[] { ';' });
 		int rand = UnityEngine.Random.Range(0, strs.Length);
-		return DictionaryExtension.GetValue<int, EnemyAttr>(EnemyDict, int.Parse(strs[rand])).Clone();
+		return EnemyDict.GetValue(int.Parse(strs[rand])).Clone();
 	}
 
 	public static PlayerAttr GetPlayerAttr(int ID)
     {
-        return DictionaryExtension.GetValue<int, PlayerAttr>(PlayerDict,ID).Clone();
+        return PlayerDict.GetValue(ID).Clone();
     }
 
     public static KnapsackItem GetItemByID(int ID)
@@ -165,7 +165,7 @@ public class DataController : MonoBehaviour
 
     public static Sprite GetSprite(string spriteName)
     {
-        return DictionaryExtension.GetValue<string, Sprite>(spriteDict, spriteName);
+        return spriteDict.GetValue(spriteName);
     }
 
     public static TriggerItem GetTriggerItem(int id)
