@@ -664,7 +664,7 @@ public class Player : ICharacter {
 
     public override void PlusMaxHP(int num)
     {
-        float value = (float)(num + HPMAX) / (float)HPMAX;
+        float value = (float)(num + HPMAX) / HPMAX;
         attr.HP = Mathf.CeilToInt(HP * value);
         bufferAttr.HPMax += num;
 
@@ -675,7 +675,7 @@ public class Player : ICharacter {
     }
     public override void MinusMaxHP(int num)
     {
-        float value = (float)(HPMAX - num) / (float)HPMAX;
+        float value = (float)(HPMAX - num) / HPMAX;
         bufferAttr.HPMax -= num;
         if(attr.HPMax<1)
         {
