@@ -124,13 +124,13 @@ public class Player : ICharacter {
     {
         get
         {
-            int buff = 0;
+            int armor = 0;
             foreach (KnapsackItem item in equipList)
             {
-                buff += item.Armor;
+                armor += item.Armor;
             }
-            buff += attr.Armor;
-            return buff; 
+            armor += attr.Armor;
+            return armor; 
         }
     }
 
@@ -544,8 +544,7 @@ public class Player : ICharacter {
         }
         if (FightInstinct.Level!= 0)
         {
-            int killNum = FightInstinct.GetEffectValue;
-            if ( KillNum % killNum  == 0)
+            if (KillNum % FightInstinct.GetEffectValue == 0)
             {
                 isFightInstinct = true;
             }
