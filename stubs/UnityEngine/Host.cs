@@ -105,7 +105,7 @@ namespace UnityEngine.UI
 
         protected void Draw(string content)
         {
-            if (gameObject && transform.parent != null && transform.parent.gameObject.GetComponent<Canvas>()) Debug.Log(name + "：" + content);
+            if (transform.parent != null && transform.parent.gameObject.GetComponent<Canvas>()) Debug.Log(name + "：" + content);
         }
     }
 
